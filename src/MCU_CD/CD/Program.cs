@@ -8,11 +8,11 @@ namespace MCU_MackCD
         static void Main(string[] args)
         {
             string path = "mcu.bin";
-            string path2= "mcu_v_.img";
+            string imagePath= "mcu_v_.img";
             if(args.Length>=2)
             {
                 path= args[0];
-                path2= args[1];    
+                imagePath= args[1];    
             }
             if (File.Exists(path))
             {
@@ -34,7 +34,7 @@ namespace MCU_MackCD
                     buffer[5] = (byte)(sum>> 8);
                     buffer[6] = (byte)(sum >>16);
                     buffer[7] = (byte)(sum >> 24);
-                    using (FileStream fwrite=new FileStream(path2,FileMode.Create))
+                    using (FileStream fwrite=new FileStream(imagePath,FileMode.Create))
                     {
                         fwrite.Write(buffer,0,buffer.Length);
                     }
